@@ -1,0 +1,75 @@
+using UnityEngine;
+
+public class EnemyRaycastDetection : MonoBehaviour {
+
+    public float distanceToTargetFront;
+    public float distanceToTargetBack;
+    public string targetFrontDetectedTag;
+    public string targetBackDetectedTag;
+    public  string[] tagsToDoSomething; 
+    public bool detectedInFront;
+    public bool detectedInBack;
+    public float rayCastDistance = 10;
+
+    void Start () {
+	
+	}
+
+    // Update is called once per frame
+    void Update () {
+        Vector3 forward = transform.TransformDirection(Vector3.forward) * rayCastDistance;
+        Vector3 inverseForward = transform.TransformDirection(Vector3.back) * rayCastDistance;
+        // These rays point along world left and right, whatever the kart's rotation. forward and
+        // inverseForward only drive the debug lines.
+        Ray rayFront = new Ray(transform.position, Vector3.left * rayCastDistance);
+        Ray rayBack = new Ray(transform.position, Vector3.right * rayCastDistance);
+        RaycastHit hitFront;
+        RaycastHit hitBack;
+
+        // No max distance is passed, so rayCastDistance does not limit what is hit.
+        if (Physics.Raycast(rayFront, out hitFront))
+        {
+            targetFrontDetectedTag = hitFront.collider.gameObject.tag;
+         
+
+            // Any matching tag sets the flag. This class never sets the flags back to false.
+            for (int i = 0; i < tagsToDoSomething.Length; i++)
+            {
+                if (targetFrontDetectedTag == tagsToDoSomething[i])
+                {
+                    detectedInFront = true;
+
+                }
+                else
+                {
+
+                }
+            }
+
+            Debug.DrawRay(transform.position, forward, Color.red);
+
+        }
+
+        if (Physics.Raycast(rayBack, out hitBack))
+        {
+            targetBackDetectedTag = hitBack.collider.gameObject.tag;
+
+
+
+            for (int i = 0; i < tagsToDoSomething.Length; i++)
+            {
+                if (targetBackDetectedTag == tagsToDoSomething[i])
+                {
+                    detectedInBack = true;
+
+                }
+                else
+                {
+
+                }
+            }
+
+            Debug.DrawRay(transform.position, inverseForward, Color.red);
+        }
+    }
+}

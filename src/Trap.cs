@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class Trap : MonoBehaviour
+{
+    public GameObject damageFX;
+
+    public int damage = 1;
+
+
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+    }
+
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.tag == "Enemy" || other.tag == "Player")
+        {
+            // Damage reaches the object through SendMessage; objects without ApplyDamage just
+            // ignore it.
+            other.GetComponent<Collider>().SendMessage("ApplyDamage", damage, SendMessageOptions.DontRequireReceiver);
+
+            damageFX = Instantiate(damageFX, gameObject.transform.position,
+                transform.rotation);
+
+            // The trap is used up by the first Player or Enemy it touches.
+            Destroy(gameObject);
+        }
+    }
+}
