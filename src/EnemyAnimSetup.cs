@@ -1,4 +1,5 @@
 using UnityEngine;
+using Kart;
 
 /// <summary>
 /// Passes AI speed and signed turn angle to the racer's Animator.
