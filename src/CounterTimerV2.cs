@@ -25,11 +25,10 @@ public class CounterTimerV2 : MonoBehaviour {
 		// A zero or negative time shows "Blast Off!" at once.
 		while (time>0) 
 		{
-			// Each number is written after its wait. With time 3, the screen is blank for a
-			// second, then shows 3, then 2. The "1" is replaced by "Blast Off!" in the same frame
-			// at 3 s.
-			yield return new WaitForSeconds(1);
+			// Each number is written before its wait. With time 3, it shows 3 at once, 2 after
+			// one second, 1 after two and "Blast Off!" after three.
 			timer.text = time.ToString();
+			yield return new WaitForSeconds(1);
 			time--;	
 		}
 		timer.text = "Blast Off!";

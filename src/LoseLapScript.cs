@@ -53,6 +53,7 @@ public class LoseLapScript : MonoBehaviour {
 
 		if (enemyBlue.GetComponent<EnemyHealth> ().explosion) 
 		{
+			enemyBlueLooseText.SetActive (true);
 
 			Invoke ("CloseEnemyBlueText", 2.0f);
 		}
@@ -64,6 +65,7 @@ public class LoseLapScript : MonoBehaviour {
 
 		if (enemyGreen.GetComponent<EnemyHealth> ().explosion)
 		{
+			enemyGreenLooseText.SetActive (true);
 
 			Invoke ("CloseEnemyGreenText", 2.0f);
 		}
@@ -76,12 +78,12 @@ public class LoseLapScript : MonoBehaviour {
 
 	void CloseEnemyBlueText()
 	{
-	
+		enemyBlueLooseText.SetActive (false);
 	}
 
 	void CloseEnemyGreenText()
 	{
-
+		enemyGreenLooseText.SetActive (false);
 	}
 
 

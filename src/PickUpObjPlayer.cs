@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class PickUpObjPlayer : MonoBehaviour
+public class PickUpObjPlayer : PickupItemBase
 {
     public enum PowerUps
     {
@@ -17,9 +17,6 @@ public class PickUpObjPlayer : MonoBehaviour
 
     [Space(10f)]
     public GameObject player;
-    [Space(10f)]
-    public Camera cam;
-
     AudioSource source;
     ChangeCameras changeCameras;
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class PickUpObject : MonoBehaviour
+public class PickUpObject : PickupItemBase
 {
     public enum PowerUps
     {
@@ -20,9 +20,6 @@ public class PickUpObject : MonoBehaviour
 
     [Space(5)]
     public GameObject[] enemies;
-
-    [Space(10)]
-    public Camera cam;
 
     AudioSource source;
 

@@ -63,13 +63,13 @@ public class PickUpPowerUp : MonoBehaviour
             switch (powerUps)
             {
                 case PowerUps.Rocket:
-
+                    enemyBlueProperties.powerUps = EnemyBlueProperties.PowerUps.Rocket;
                     break;
                 case PowerUps.Trap:
-
+                    enemyBlueProperties.powerUps = EnemyBlueProperties.PowerUps.Trap;
                     break;
                 case PowerUps.Nitro:
-
+                    enemyBlueProperties.powerUps = EnemyBlueProperties.PowerUps.Nitro;
                     break;
                 default:
                     break;

@@ -60,7 +60,7 @@ public class PlayerCarSounds : MonoBehaviour {
 		}
 		else if (playerProperties.mph < 10) 
 		{
-			engineAction.TransitionTo(m_TransitionOut * Time.deltaTime);
+			engineQuiet.TransitionTo(m_TransitionOut * Time.deltaTime);
 			playingEngine = false;
 		}
 	}

@@ -19,9 +19,9 @@ public class Trap : MonoBehaviour
     {
         if (other.tag == "Enemy" || other.tag == "Player")
         {
-            // Damage reaches the object through SendMessage; objects without ApplyDamage just
+            // Damage reaches the object through SendMessage as RestLives; objects without it just
             // ignore it.
-            other.GetComponent<Collider>().SendMessage("ApplyDamage", damage, SendMessageOptions.DontRequireReceiver);
+            other.GetComponent<Collider>().SendMessage("RestLives", damage, SendMessageOptions.DontRequireReceiver);
 
             damageFX = Instantiate(damageFX, gameObject.transform.position,
                 transform.rotation);
