@@ -1,4 +1,6 @@
+using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -35,5 +37,20 @@ static class Scene
         kart.AddComponent<KartController>();
         Box(name + " body", position, Vector3.one, false, tag).transform.parent = kart.transform;
         return kart;
+    }
+
+    /// <summary>How many scene objects bear the name.</summary>
+    public static int Count(string name)
+    {
+        return Object.FindObjectsOfType<Transform>().Count(t => t.name == name);
+    }
+
+    /// <summary>PlayerProperties with its lap Text, and the GameState it reads the lap from.</summary>
+    public static PlayerProperties Properties(GameObject kart)
+    {
+        Add<GameState>("GameState");
+        var properties = kart.AddComponent<PlayerProperties>();
+        properties.playerLapsTextUI = Add<Text>("Lap text");
+        return properties;
     }
 }

@@ -186,7 +186,8 @@ namespace UnityEngine
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     Collider a = colliders[i], b = colliders[j];
-                    if (a.GetComponentInParent<Rigidbody>() == null && b.GetComponentInParent<Rigidbody>() == null) continue;
+                    Rigidbody bodyA = a.GetComponentInParent<Rigidbody>(), bodyB = b.GetComponentInParent<Rigidbody>();
+                    if (bodyA == bodyB) continue;
                     if (!a.Bounds().Overlaps(b.Bounds())) continue;
                     now.Add((a, b));
                     if (touching.Contains((a, b))) continue;
