@@ -48,9 +48,16 @@ static class Scene
     /// <summary>PlayerProperties with its lap Text, and the GameState it reads the lap from.</summary>
     public static PlayerProperties Properties(GameObject kart)
     {
-        Add<GameState>("GameState");
+        State();
         var properties = kart.AddComponent<PlayerProperties>();
         properties.playerLapsTextUI = Add<Text>("Lap text");
         return properties;
+    }
+
+    /// <summary>A GameState with nothing set; the player's lap is set back to 0.</summary>
+    public static GameState State()
+    {
+        CheckpointController.currentLap = 0;
+        return Add<GameState>("GameState");
     }
 }
