@@ -26,25 +26,21 @@ public class PowerUpTests
         Engine.Frame();
     }
 
-    static ProjectileShooting Shooter(GameObject kart)
+    /// <summary>ProjectileShooting or EnemyPowerUpsShooting with its prefabs, firing from the kart.</summary>
+    static T Shooter<T>(GameObject kart) where T : Component, new()
     {
-        var shooting = kart.AddComponent<ProjectileShooting>();
+        dynamic shooting = kart.AddComponent<T>();
         shooting.projectile = Scene.Prefab("Rocket");
         shooting.projectile.AddComponent<Rigidbody>();
         shooting.projectileFX = shooting.trapFX = shooting.boostFX = Scene.Prefab("Fx");
         shooting.trap = Scene.Prefab("Trap");
         shooting.projectileSocket = shooting.trapSocket = shooting.boostSocket = kart.transform;
-        return shooting;
+        return (T)shooting;
     }
 
     static EnemyPowerUpsShooting EnemyShooter(GameObject kart, params string[] tags)
     {
-        var shooting = kart.AddComponent<EnemyPowerUpsShooting>();
-        shooting.projectile = Scene.Prefab("Rocket");
-        shooting.projectile.AddComponent<Rigidbody>();
-        shooting.projectileFX = shooting.trapFX = shooting.boostFX = Scene.Prefab("Fx");
-        shooting.trap = Scene.Prefab("Trap");
-        shooting.projectileSocket = shooting.trapSocket = shooting.boostSocket = kart.transform;
+        var shooting = Shooter<EnemyPowerUpsShooting>(kart);
         var eyes = Scene.Add<EnemyRaycastDetection>("Eyes");
         eyes.tagsToDoSomething = tags;
         eyes.transform.position = kart.transform.position;
@@ -59,7 +55,7 @@ public class PowerUpTests
         Cameras();
         GameObject player = Scene.Kart("Player", "Player", new Vector3(0, 0, -50));
         GameObject enemy = Scene.Kart("Enemy", "EnemyBlue", new Vector3(20, 0, -50));
-        ProjectileShooting shooting = Shooter(player);
+        var shooting = Shooter<ProjectileShooting>(player);
         EnemyPowerUpsShooting enemyShooting = EnemyShooter(enemy);
         var kinds = new[] { PickUpObject.PowerUps.Rocket, PickUpObject.PowerUps.Trap, PickUpObject.PowerUps.Nitro };
         var given = new[] { ProjectileShooting.PowerObtained.HasProjectile, ProjectileShooting.PowerObtained.HasTrap, ProjectileShooting.PowerObtained.HasBoost };
@@ -91,7 +87,7 @@ public class PowerUpTests
         Engine.Reset();
         GameObject player = Scene.Kart("Player", "Player", new Vector3(0, 0, -50));
         GameObject enemy = Scene.Kart("Enemy", "EnemyBlue", new Vector3(20, 0, -50));
-        ProjectileShooting shooting = Shooter(player);
+        var shooting = Shooter<ProjectileShooting>(player);
         EnemyPowerUpsShooting enemyShooting = EnemyShooter(enemy);
         var blue = enemy.AddComponent<EnemyBlueProperties>();
 
@@ -128,7 +124,7 @@ public class PowerUpTests
     {
         Engine.Reset();
         GameObject player = Scene.Kart("Player", "Player", Vector3.zero);
-        ProjectileShooting shooting = Shooter(player);
+        var shooting = Shooter<ProjectileShooting>(player);
         Engine.Frame();
         shooting.powerUpObtained = ProjectileShooting.PowerObtained.HasProjectile;
         shooting.ShootAction();

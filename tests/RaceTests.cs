@@ -57,23 +57,30 @@ public class RaceTests
 
     static readonly Color gold = new Color(1, 1, 0), grey = new Color(0.5f, 0.5f, 0.5f);
 
-    /// <summary>A race of two laps over three checkpoints, the player finishing after the given seconds.</summary>
-    static GameState Race(float seconds)
+    /// <summary>A GameState of two laps with its stopwatch and hidden panels.</summary>
+    static GameState TwoLaps()
     {
-        Engine.Reset();
-        var state = Scene.Add<GameState>("GameState");
+        GameState state = Scene.State();
         state.stopWatch = state.gameObject.AddComponent<StopWatch>();
         state.victoryPanel = new GameObject("Victory");
         state.loosePanel = new GameObject("Lose");
         state.victoryPanel.SetActive(false);
         state.loosePanel.SetActive(false);
+        state.totalLaps = 2;
+        return state;
+    }
+
+    /// <summary>A race of two laps over three checkpoints, the player finishing after the given seconds.</summary>
+    static GameState Race(float seconds)
+    {
+        Engine.Reset();
+        GameState state = TwoLaps();
         state.victoryPanelTimeText = Scene.Add<Text>("Time");
         state.startLeft = Scene.Add<Image>("Star 1");
         state.startCenter = Scene.Add<Image>("Star 2");
         state.startRight = Scene.Add<Image>("Star 3");
         state.StarColor = gold;
         state.noStarColor = grey;
-        state.totalLaps = 2;
         state.oneStarTime = 30;
         state.twoStarsTime = 20;
         state.threeStarsTime = 10;
@@ -125,16 +132,9 @@ public class RaceTests
     public void AnAIKartFinishingFirstShowsTheLosePanel()
     {
         Engine.Reset();
-        CheckpointController.currentLap = 0;
         var ai = Scene.Add<AIKartController>("AI");
         ai.enabled = false;
-        var state = Scene.Add<GameState>("GameState");
-        state.stopWatch = state.gameObject.AddComponent<StopWatch>();
-        state.victoryPanel = new GameObject("Victory");
-        state.loosePanel = new GameObject("Lose");
-        state.victoryPanel.SetActive(false);
-        state.loosePanel.SetActive(false);
-        state.totalLaps = 2;
+        GameState state = TwoLaps();
         Engine.Run(1);
         Assert.False(state.loosePanel.activeSelf);
         ai.currentLap = 2;

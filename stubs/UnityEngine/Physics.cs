@@ -128,7 +128,6 @@ namespace UnityEngine
     {
         public Collider collider;
         public float distance;
-        public Vector3 point;
     }
 
     public static class Physics
@@ -163,7 +162,7 @@ namespace UnityEngine
                 }
                 if (!missed && near < hitInfo.distance)
                 {
-                    hitInfo = new RaycastHit { collider = c, distance = near, point = ray.origin + ray.direction * near };
+                    hitInfo = new RaycastHit { collider = c, distance = near };
                 }
             }
             return hitInfo.collider != null;
