@@ -17,6 +17,7 @@ public class PickUpObjPlayer : PickupItemBase
 
     [Space(10f)]
     public GameObject player;
+
     AudioSource source;
     ChangeCameras changeCameras;
 

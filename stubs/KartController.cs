@@ -5,13 +5,14 @@ using UnityEngine;
 public class KartController : MonoBehaviour
 {
     public float thrust = 10f;
-    public float turnSpeed = 90f;
-    public float boostFactor = 2f;
-    public float boostTime = 3f;
-    public float penaltyFactor = 0.5f;
-    public float penaltyTime = 0.1f;
-    public float wiggleAngle = 20f;
-    public float jumpTime = 0.6f;
+
+    const float turnSpeed = 90f;
+    const float boostFactor = 2f;
+    const float boostTime = 3f;
+    const float penaltyFactor = 0.5f;
+    const float penaltyTime = 0.1f;
+    const float wiggleAngle = 20f;
+    const float jumpTime = 0.6f;
 
     float thrustInput;
     float steeringInput;

@@ -19,7 +19,7 @@ namespace UnityEngine
             public double due;
         }
 
-        public const float FrameTime = 0.02f;
+        const float FrameTime = 0.02f;
         public static readonly List<string> Log = new List<string>();
         internal static readonly List<GameObject> scene = new List<GameObject>();
         internal static readonly List<Invocation> invokes = new List<Invocation>();
