@@ -226,8 +226,7 @@ namespace UnityEngine
             if (method == null) return;
             try
             {
-                object result = method.Invoke(target, method.GetParameters().Length == 1 ? new[] { value } : null);
-                if (result is IEnumerator routine) target.StartCoroutine(routine);
+                method.Invoke(target, method.GetParameters().Length == 1 ? new[] { value } : null);
             }
             catch (TargetInvocationException e)
             {

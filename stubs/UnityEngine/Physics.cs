@@ -7,7 +7,7 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public Vector3 angularVelocity;
+        Vector3 angularVelocity;
         public float drag;
         public float angularDrag = 0.05f;
         Vector3 force;
