@@ -27,6 +27,9 @@ public class LoseLapScript : MonoBehaviour {
 	
 	void Update ()
 	{
+		PlayerLooseALap ();
+		EnemyBlueLooseALap ();
+		EnemyGreenLooseALap ();
 	}
 
 	public void PlayerLooseALap()

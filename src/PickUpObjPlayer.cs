@@ -37,6 +37,8 @@ public class PickUpObjPlayer : PickupItemBase
 
     void Update()
     {
+        transform.LookAt(transform.position + cam.transform.rotation * Vector3.back,
+                   cam.transform.rotation * Vector3.up);
     }
 
     void OnTriggerEnter(Collider other)

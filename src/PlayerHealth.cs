@@ -26,6 +26,7 @@ public class PlayerHealth : MonoBehaviour
 
 	private void Awake()
 	{
+		playerDamageController = GetComponent<PlayerDamageController>();
 	}
 
 	private void Start()
@@ -50,6 +51,7 @@ public class PlayerHealth : MonoBehaviour
 		if (health == 0)
 		{
 			explosion = true;
+			StartCoroutine(playerDamageController.Explosion());
 			// Invoke looks the method up by name, so renaming Explosion breaks this without a
 			// compile error.
 			Invoke("Explosion", 0.2f);

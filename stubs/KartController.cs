@@ -15,6 +15,7 @@ public class KartController : MonoBehaviour
     const float jumpTime = 0.6f;
 
     float thrustInput;
+    bool thrustSet;
     float steeringInput;
     float boostUntil = -1f;
     float penaltyUntil = -1f;
@@ -31,7 +32,7 @@ public class KartController : MonoBehaviour
     public float Thrust
     {
         get { return thrustInput; }
-        set { thrustInput = Mathf.Clamp(value, -1f, 1f); }
+        set { thrustInput = Mathf.Clamp(value, -1f, 1f); thrustSet = true; }
     }
 
     public float Steering
@@ -88,8 +89,11 @@ public class KartController : MonoBehaviour
     void FixedUpdate()
     {
         float dt = Time.deltaTime;
-        float factor = (Time.time < boostUntil ? boostFactor : 1f) * (Time.time < penaltyUntil ? penaltyFactor : 1f);
-        body.AddForce(transform.forward * (Thrust * thrust * factor));
+        float drive = thrust * (Time.time < penaltyUntil ? penaltyFactor : 1f);
+        body.AddForce(transform.forward * (Thrust * drive));
+        // The boost adds (boostFactor - 1) times the drive: by Thrust for a kart driven through it,
+        // all of thrust for one that another script drives and whose Thrust is never set.
+        if (Time.time < boostUntil) body.AddForce(transform.forward * ((boostFactor - 1f) * (thrustSet ? Thrust : 1f) * drive));
 
         float speed = Vector3.Dot(body.velocity, transform.forward);
         if (Mathf.Abs(speed) > 0.1f) Turn(Steering * turnSpeed * dt * Mathf.Sign(speed));

@@ -5,7 +5,7 @@ using Xunit;
 
 public class AITests
 {
-    static AIKartController AIKart(string name, Vector3 position, params Vector3[] waypoints)
+    internal static AIKartController AIKart(string name, Vector3 position, params Vector3[] waypoints)
     {
         GameObject kart = Scene.Kart(name, "EnemyBlue", position);
         var ai = kart.AddComponent<AIKartController>();

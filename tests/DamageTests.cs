@@ -10,6 +10,12 @@ public class DamageTests
         racer.AddComponent<Rigidbody>();
         T health = racer.AddComponent<T>();
         typeof(T).GetField("looseLapText").SetValue(health, new GameObject("Lap text"));
+        if (health is PlayerHealth)
+        {
+            var damage = racer.AddComponent<PlayerDamageController>();
+            damage.explosion = new[] { Scene.Prefab("Blast"), Scene.Prefab("Blast") };
+            damage.numfExplosions = 2;
+        }
         return health;
     }
 
@@ -105,37 +111,34 @@ public class DamageTests
     }
 
     [Fact]
-    public void LapNoticesShowAndHideAndExplosionsSpawn()
+    public void LastLifeShowsTheLapNoticeAndExplosions()
     {
         Engine.Reset();
         var notices = Scene.Add<LoseLapScript>("Notices");
         var player = Racer<PlayerHealth>("Player", Vector3.zero);
-        var blue = Racer<EnemyHealth>("EnemyBlue", new Vector3(10, 0, 0));
-        var green = Racer<EnemyHealth>("EnemyGreen", new Vector3(20, 0, 0));
+        player.afterDeathSpawnPoint = new GameObject("Spawn point").transform;
+        player.deathFX = Scene.Prefab("Death");
+        player.spawnFX = Scene.Prefab("Spawn");
         notices.players = new[] { player.gameObject };
-        notices.enemyBlue = blue.gameObject;
-        notices.enemyGreen = green.gameObject;
+        notices.enemyBlue = Racer<EnemyHealth>("EnemyBlue", new Vector3(10, 0, 0)).gameObject;
+        notices.enemyGreen = Racer<EnemyHealth>("EnemyGreen", new Vector3(20, 0, 0)).gameObject;
         notices.powerUpInRacePanel = new GameObject("Panel");
         var texts = new[] { new GameObject("P"), new GameObject("B"), new GameObject("G") };
         notices.playerLooseText = texts[0];
         notices.enemyBlueLooseText = texts[1];
         notices.enemyGreenLooseText = texts[2];
-        var damage = player.gameObject.AddComponent<PlayerDamageController>();
-        damage.explosion = new[] { Scene.Prefab("Blast"), Scene.Prefab("Blast") };
-        damage.numfExplosions = 2;
         Engine.Frame();
-        player.explosion = blue.explosion = green.explosion = true;
-        notices.PlayerLooseALap();
-        notices.EnemyBlueLooseALap();
-        notices.EnemyGreenLooseALap();
-        damage.StartCoroutine(damage.Explosion());
-        Assert.All(texts, text => Assert.True(text.activeSelf));
-        Engine.Run(0.46f);
+        Assert.False(texts[0].activeSelf);
+        player.RestLives(3);
+        Engine.Frame();
+        Assert.True(texts[0].activeSelf);
+        Assert.False(texts[1].activeSelf || texts[2].activeSelf);
+        Engine.Run(0.44f);
         Assert.Equal(0, Scene.Count("Blast(Clone)"));
         Engine.Run(0.06f);
         Assert.Equal(2, Scene.Count("Blast(Clone)"));
-        Engine.Run(1.5f);
-        Assert.All(texts, text => Assert.False(text.activeSelf));
+        Engine.Run(1.6f);
+        Assert.False(texts[0].activeSelf);
     }
 
     [Fact]
@@ -173,12 +176,11 @@ public class DamageTests
     {
         Engine.Reset();
         Scene.Box("Kill zone", Vector3.zero, new Vector3(10, 1, 10)).AddComponent<KRW_TimerControl>();
-        GameObject rock = Scene.Box("Rock", new Vector3(0, 3, 0), Vector3.one);
-        rock.AddComponent<Rigidbody>();
+        GameObject kart = Scene.Kart("Kart", "Player", new Vector3(0, 3, 0));
         Engine.Frame();
-        Assert.True(rock);
-        rock.transform.position = Vector3.zero;
+        Assert.True(kart);
+        kart.transform.position = Vector3.zero;
         Engine.Frame();
-        Assert.False(rock);
+        Assert.False(kart);
     }
 }

@@ -1,3 +1,4 @@
+using Kart;
 using UnityEngine;
 using Xunit;
 
@@ -85,6 +86,7 @@ public class PowerUpTests
     public void OtherPickUpsHandOverTheirPowerUps()
     {
         Engine.Reset();
+        Cameras();
         GameObject player = Scene.Kart("Player", "Player", new Vector3(0, 0, -50));
         GameObject enemy = Scene.Kart("Enemy", "EnemyBlue", new Vector3(20, 0, -50));
         var shooting = Shooter<ProjectileShooting>(player);
@@ -184,7 +186,8 @@ public class PowerUpTests
     public void AIKartFiresWhenItsRaysMeetAListedTag()
     {
         Engine.Reset();
-        GameObject enemy = Scene.Kart("Enemy", "EnemyBlue", Vector3.zero);
+        GameObject enemy = AITests.AIKart("Enemy", Vector3.zero, new Vector3(0, 0, 1000)).gameObject;
+        AIKartController twin = AITests.AIKart("Twin", new Vector3(20, 0, 0), new Vector3(20, 0, 1000));
         EnemyPowerUpsShooting shooting = EnemyShooter(enemy, "Player");
         shooting.powerUpObtained = EnemyPowerUpsShooting.PowerObtained.HasProjectile;
         Engine.Run(0.1f);
@@ -203,9 +206,11 @@ public class PowerUpTests
         shooting.powerUpObtained = EnemyPowerUpsShooting.PowerObtained.HasBoost;
         Engine.Run(0.1f);
         Assert.Equal(EnemyPowerUpsShooting.PowerObtained.HasBoost, shooting.powerUpObtained);
-        enemy.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 5);
+        enemy.GetComponent<Rigidbody>().velocity = twin.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 5);
         Engine.Frame();
         Assert.Equal(EnemyPowerUpsShooting.PowerObtained.NoPowerUps, shooting.powerUpObtained);
+        Engine.Run(1);
+        Assert.True(enemy.GetComponent<AIKartController>().currentSpeed > twin.currentSpeed + 2);
     }
 
     [Fact]
@@ -215,6 +220,7 @@ public class PowerUpTests
         ChangeCameras cameras = Cameras();
         cameras.pickUpItemInScene = true;
         var pickUp = Pick<PickUpObject>(new Vector3(0, 0, 10));
+        var forPlayer = Pick<PickUpObjPlayer>(new Vector3(5, 0, 10));
         Engine.Frame();
         cameras.ChangeCamerasAction();
         Engine.Frame();
@@ -230,10 +236,12 @@ public class PowerUpTests
         Assert.False(cameras.mainCamera.activeSelf);
         Assert.Same(air, pickUp.cam);
         Assert.True(Vector3.Angle(pickUp.transform.forward, -air.transform.forward) < 0.1f);
+        Assert.True(Vector3.Angle(forPlayer.transform.forward, -air.transform.forward) < 0.1f);
 
         cameras.ChangeCamerasAction();
         Engine.Frame();
         Assert.True(cameras.mainCamera.activeSelf);
         Assert.Same(cameras.mainCamera.GetComponent<Camera>(), pickUp.cam);
+        Assert.True(Vector3.Angle(forPlayer.transform.forward, Vector3.back) < 0.1f);
     }
 }

@@ -103,12 +103,14 @@ namespace UnityEngine
     public class Collision
     {
         public Collider collider { get; }
+        /// <summary>The object of the Rigidbody the collider is attached to, else the collider's own.</summary>
         public GameObject gameObject { get; }
 
         public Collision(Collider other)
         {
             collider = other;
-            gameObject = other.gameObject;
+            Rigidbody body = other.GetComponentInParent<Rigidbody>();
+            gameObject = body != null ? body.gameObject : other.gameObject;
         }
     }
 
