@@ -49,6 +49,7 @@ public class ChestActive : MonoBehaviour {
 	{
 		if (other.tag == "EnemyBlue" || other.tag ==  "EnemyGreen") {
 			fcMain.Open ();
+			enemyHealth = other.GetComponentInParent<EnemyHealth> ();
 			enemyHealth.AddLives (1);
 			// Turning off the trigger stops a second racer from collecting the same chest.
 			gameObject.GetComponent<SphereCollider> ().enabled = !true;
@@ -59,6 +60,7 @@ public class ChestActive : MonoBehaviour {
 
 		if (other.tag == "Player") {
 			fcMain.Open ();
+			playerHealth = other.GetComponentInParent<PlayerHealth> ();
 			playerHealth.AddLives (1);
 			gameObject.GetComponent<SphereCollider> ().enabled = !true;
 			Invoke ("DessapearAndDestroy", 1);

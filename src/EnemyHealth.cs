@@ -41,13 +41,13 @@ public class EnemyHealth : MonoBehaviour {
     }
 
     /// <summary>
-    /// Respawn is scheduled only when health lands exactly on zero. Explosion is invoked by name
+    /// Respawn is scheduled once when health reaches zero or below. Explosion is invoked by name
     /// 0.2 s later, so renaming that method breaks the call without a compile error.
     /// </summary>
     public void  RestLives(int amount)
     {
         health -= amount;
-        if (health == 0){
+        if (health <= 0 && !explosion){
 
             explosion = true;
             Invoke("Explosion", 0.2f);

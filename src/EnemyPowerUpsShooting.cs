@@ -94,7 +94,7 @@ public class EnemyPowerUpsShooting : MonoBehaviour {
             clonePowerUp = Instantiate(projectile, projectileSocket.transform.position, projectileSocket.transform.rotation) as GameObject;
             clonePowerUp.GetComponent<Rigidbody>().AddForce(ProjectileSpeedForce);
         //SFx
-            AudioSource.PlayClipAtPoint(projectileFXSound, new Vector3(5, 1, 2));
+            AudioSource.PlayClipAtPoint(projectileFXSound, transform.position);
 
             powerUpObtained = PowerObtained.NoPowerUps;
         }
@@ -111,7 +111,7 @@ public class EnemyPowerUpsShooting : MonoBehaviour {
             clonedFXButtonTrap.transform.parent = trapSocket.transform;
             clonePowerUpTrap = Instantiate(trap, trapSocket.transform.position, trapSocket.transform.rotation) as GameObject;
             //SFx
-            AudioSource.PlayClipAtPoint(trapFXSound, new Vector3(5, 1, 2));
+            AudioSource.PlayClipAtPoint(trapFXSound, transform.position);
 
             powerUpObtained = PowerObtained.NoPowerUps;
         }
@@ -127,7 +127,7 @@ public class EnemyPowerUpsShooting : MonoBehaviour {
             GameObject cloneboostFX = Instantiate(boostFX, new Vector3(boostSocket.transform.position.x, boostSocket.transform.position.y + boostFX_YOffSet, boostSocket.transform.position.z), boostFX.transform.rotation) as GameObject;
             cloneboostFX.transform.parent = boostSocket;
             //SFx
-            AudioSource.PlayClipAtPoint(boostFXSound, new Vector3(5, 1, 2));
+            AudioSource.PlayClipAtPoint(boostFXSound, transform.position);
 
             powerUpObtained = PowerObtained.NoPowerUps;
 

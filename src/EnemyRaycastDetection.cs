@@ -19,12 +19,13 @@ public class EnemyRaycastDetection : MonoBehaviour {
     void Update () {
         Vector3 forward = transform.TransformDirection(Vector3.forward) * rayCastDistance;
         Vector3 inverseForward = transform.TransformDirection(Vector3.back) * rayCastDistance;
-        // These rays point along world left and right, whatever the kart's rotation. forward and
-        // inverseForward only drive the debug lines.
-        Ray rayFront = new Ray(transform.position, Vector3.left * rayCastDistance);
-        Ray rayBack = new Ray(transform.position, Vector3.right * rayCastDistance);
+        // The rays point along the kart's own forward and back.
+        Ray rayFront = new Ray(transform.position, forward);
+        Ray rayBack = new Ray(transform.position, inverseForward);
         RaycastHit hitFront;
         RaycastHit hitBack;
+        detectedInFront = false;
+        detectedInBack = false;
 
         // No max distance is passed, so rayCastDistance does not limit what is hit.
         if (Physics.Raycast(rayFront, out hitFront))
@@ -32,7 +33,7 @@ public class EnemyRaycastDetection : MonoBehaviour {
             targetFrontDetectedTag = hitFront.collider.gameObject.tag;
          
 
-            // Any matching tag sets the flag. This class never sets the flags back to false.
+            // Any matching tag sets the flag; it is cleared again on the next frame without one.
             for (int i = 0; i < tagsToDoSomething.Length; i++)
             {
                 if (targetFrontDetectedTag == tagsToDoSomething[i])

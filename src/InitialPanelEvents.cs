@@ -35,9 +35,9 @@ public class InitialPanelEvents : MonoBehaviour {
 		for (int i = 0; i < objectsToDeactivate.Length; i++)
 		{
 			objectsToDeactivate [i].SetActive (false);
-
-			DestroyInitialSafetyCar ();
 		}
+
+		DestroyInitialSafetyCar ();
 	
 	}
 

@@ -8,6 +8,7 @@ using UnityEngine.SceneManagement;
 public class LoadAdditive : MonoBehaviour {
 
 	public string sceneToLoad;
+	AsyncOperation sceneLoad;
 
 
 
@@ -21,8 +22,11 @@ public class LoadAdditive : MonoBehaviour {
 	void Update()
 	{
 			
-		if(SceneManager.LoadSceneAsync(sceneToLoad).isDone){
+		if (sceneLoad == null)
+			sceneLoad = SceneManager.LoadSceneAsync(sceneToLoad);
+		if(sceneLoad.isDone){
 			LoadAddOnCLick ("loadingScene");
+			enabled = false;
 		}
 
 

@@ -3,11 +3,12 @@ using UnityEngine.SceneManagement;
 
 
 /// <summary>
-/// Starts loading asyncScene on any frame where Unity reports that a level load is running.
+/// Starts loading asyncScene, once, on the first frame where Unity reports that a level load is running.
 /// </summary>
 public class LoadingScreenL : MonoBehaviour {
 
 	public string asyncScene;
+	AsyncOperation asyncLoad;
 
 	void Start () 
 	{
@@ -17,7 +18,8 @@ public class LoadingScreenL : MonoBehaviour {
 		if (Application.isLoadingLevel) 
 		{
 			Debug.Log ("Loading");
-			SceneManager.LoadSceneAsync (asyncScene);
+			if (asyncLoad == null)
+				asyncLoad = SceneManager.LoadSceneAsync (asyncScene);
 		}
 	}
 }

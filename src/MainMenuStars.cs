@@ -480,16 +480,16 @@ public class MainMenuStars : MonoBehaviour
         {
             level1_3Btn.interactable = true;
             level1_3Btn.image.color = activateBtnColor;
-            chapter2Opened = true;
         }
         else
         {
 
             level1_3Btn.interactable = false;
             level1_3Btn.image.color = deactivateBtnColor;
-            chapter2Opened = false;
         }
 
+        //Chapter 2 opens at two or more stars on level 1-3
+        chapter2Opened = level_1_3_Stars >= 2;
 
 
 
@@ -520,16 +520,16 @@ public class MainMenuStars : MonoBehaviour
         {
             level2_3Btn.interactable = true;
             level2_3Btn.image.color = activateBtnColor;
-            chapter3Opened = true;
         }
         else
         {
 
             level2_3Btn.interactable = false;
             level2_3Btn.image.color = deactivateBtnColor;
-            chapter3Opened = false;
         }
 
+        //Chapter 3 opens at two or more stars on level 2-3
+        chapter3Opened = level_2_3_Stars >= 2;
 
 
 

@@ -45,8 +45,8 @@ public class PickUpPowerUpEnemy : MonoBehaviour
         //if taged Enemy
         if (other.tag == "EnemyBlue" || other.tag == "EnemyGreen" || other.tag == "EnemyRed")
         {
-            // The power-up goes to that stored script, whichever enemy actually touched the
-            // trigger.
+            // The power-up goes to the script of the enemy that touched the trigger.
+            enemyPowerUpsShooting = other.GetComponentInParent<EnemyPowerUpsShooting>();
             switch (powerUps)
             {
                 case PowerUps.Rocket:

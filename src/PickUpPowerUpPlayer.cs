@@ -45,7 +45,8 @@ public class PickUpPowerUpPlayer : MonoBehaviour
         //if taged Player
         if (other.tag == "Player")
         {
-            // The power-up goes to that stored script, not to the collider that entered.
+            // The power-up goes to the script of the player that touched the trigger.
+            projectileShooting = other.GetComponentInParent<ProjectileShooting>();
             switch (powerUps)
             {
                 case PowerUps.Rocket:

@@ -54,13 +54,14 @@ public class PlayerCarSounds : MonoBehaviour {
 		// At exactly 10 mph neither branch runs, so playingEngine keeps its last value.
 		if (playerProperties.mph > 10) 
 		{
-			engineAction.TransitionTo(m_TransitionIn * Time.deltaTime);
-			PlayEngine ();
+			engineAction.TransitionTo(m_TransitionIn);
+			if (!playerCarSfxAudioS.isPlaying)
+				PlayEngine ();
 			playingEngine = true;
 		}
 		else if (playerProperties.mph < 10) 
 		{
-			engineQuiet.TransitionTo(m_TransitionOut * Time.deltaTime);
+			engineQuiet.TransitionTo(m_TransitionOut);
 			playingEngine = false;
 		}
 	}

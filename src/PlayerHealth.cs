@@ -48,7 +48,7 @@ public class PlayerHealth : MonoBehaviour
 	public void RestLives(int amount)
 	{
 		health -= amount;
-		if (health == 0)
+		if (health <= 0 && !explosion)
 		{
 			explosion = true;
 			StartCoroutine(playerDamageController.Explosion());

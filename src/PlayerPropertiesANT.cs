@@ -75,25 +75,8 @@ public class PlayerPropertiesANT : MonoBehaviour
 
                 //running forward
                 projectileClone.GetComponent<Rigidbody>().AddForce(projectileForce);
-                AudioSource.PlayClipAtPoint(projectileFXSound, new Vector3(5, 1, 2));
+                AudioSource.PlayClipAtPoint(projectileFXSound, transform.position);
                 // Back to CarNormal; picking up is allowed again once the next Update applies it.
-                playerState = PlayerState.CarNormal;
-                changeState = true;
-            }
-
-            if (Input.GetButtonDown("Fire1"))
-            {
-                //Spawn muzzle flash
-                chargeCloneFX = Instantiate(projectileFX, projectileSocket.transform.position,
-                projectileSocket.transform.rotation);
-                chargeCloneFX.transform.parent = projectileSocket;
-
-                //spawn projectile
-                projectileClone = Instantiate(newProjectile, projectileSocket.transform.position, projectileSocket.transform.rotation);
-
-                //running forward
-                projectileClone.GetComponent<Rigidbody>().AddForce(projectileForce);
-                AudioSource.PlayClipAtPoint(projectileFXSound, new Vector3(5, 1, 2));
                 playerState = PlayerState.CarNormal;
                 changeState = true;
             }
@@ -112,7 +95,7 @@ public class PlayerPropertiesANT : MonoBehaviour
                 plasmaClone = Instantiate(newPlasma, trapSocket.transform.position,
                transform.rotation);
                 plasmaClone.GetComponent<Rigidbody>().AddForce(trapForce);
-                AudioSource.PlayClipAtPoint(trapFXSound, new Vector3(5, 1, 2));
+                AudioSource.PlayClipAtPoint(trapFXSound, transform.position);
                 playerState = PlayerState.CarNormal;
                 changeState = true;
             }
@@ -122,7 +105,7 @@ public class PlayerPropertiesANT : MonoBehaviour
                 plasmaClone = Instantiate(newPlasma, trapSocket.transform.position,
                transform.rotation);
                 plasmaClone.GetComponent<Rigidbody>().AddForce(trapForce);
-                AudioSource.PlayClipAtPoint(trapFXSound, new Vector3(5, 1, 2));
+                AudioSource.PlayClipAtPoint(trapFXSound, transform.position);
                 playerState = PlayerState.CarNormal;
                 changeState = true;
             }
@@ -144,26 +127,10 @@ public class PlayerPropertiesANT : MonoBehaviour
                 transform.rotation);
                 boostFXClone.transform.parent = boostSocket;
 
-                AudioSource.PlayClipAtPoint(boostFXSound, new Vector3(5, 1, 2));
+                AudioSource.PlayClipAtPoint(boostFXSound, transform.position);
 
                 // Pressing does not change state; the boost stays held until its timer runs out
                 // below.
-                boostTimerActive = true;
-            }
-
-            if (Input.GetButtonDown("Fire1"))
-            {
-                prefabBoostClone = Instantiate(prefabBoost, boostSocket.transform.position,
-                transform.rotation);
-
-                prefabBoostClone.transform.parent = boostSocket;
-
-                var boostFXClone = Instantiate(boostFX, boostSocket.transform.position,
-                transform.rotation);
-                boostFXClone.transform.parent = boostSocket;
-
-                AudioSource.PlayClipAtPoint(boostFXSound, new Vector3(5, 1, 2));
-
                 boostTimerActive = true;
             }
 

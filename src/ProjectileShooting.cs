@@ -78,7 +78,7 @@ public class ProjectileShooting : MonoBehaviour
 
             //running forward
             projectileClone.GetComponent<Rigidbody>().AddForce(projectileForce);
-            AudioSource.PlayClipAtPoint(projectileFXSound, new Vector3(5, 1, 2));
+            AudioSource.PlayClipAtPoint(projectileFXSound, transform.position);
             // Cleared after firing, so each pick-up fires once.
             powerUpObtained = PowerObtained.NoPowerUps;
 
@@ -95,7 +95,7 @@ public class ProjectileShooting : MonoBehaviour
             // The trap is dropped at the socket with no added force.
             plasmaClone = Instantiate(trap, trapSocket.transform.position,
             trapSocket.transform.rotation);
-            AudioSource.PlayClipAtPoint(trapFXSound, new Vector3(5, 1, 2));
+            AudioSource.PlayClipAtPoint(trapFXSound, transform.position);
 
             powerUpObtained = PowerObtained.NoPowerUps;
         }
@@ -113,7 +113,7 @@ public class ProjectileShooting : MonoBehaviour
                 boostSocket.transform.position.y + boostFX_YOffSet, boostSocket.transform.position.z), boostFX.transform.rotation);
                 boostFXClone.transform.parent = boostSocket;
 
-                AudioSource.PlayClipAtPoint(boostFXSound, new Vector3(5, 1, 2));
+                AudioSource.PlayClipAtPoint(boostFXSound, transform.position);
 
                 powerUpObtained = PowerObtained.NoPowerUps;
 

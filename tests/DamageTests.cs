@@ -78,8 +78,8 @@ public class DamageTests
         Engine.Run(0.3f);
         Assert.Equal(1, player.health);
         Assert.Equal(0, Scene.Count("Death(Clone)"));
-        player.RestLives(1);
-        enemy.RestLives(3);
+        player.RestLives(2);
+        enemy.RestLives(4);
         Engine.Run(0.2f);
         Assert.Equal(2, Scene.Count("Death(Clone)"));
         Assert.Equal(spawn.position, player.transform.position);
@@ -147,6 +147,7 @@ public class DamageTests
         Engine.Reset();
         var player = Racer<PlayerHealth>("Player", new Vector3(0, 0, -5));
         var enemy = Racer<EnemyHealth>("EnemyBlue", new Vector3(10, 0, -5));
+        GameObject[] others = { Racer<PlayerHealth>("Player", new Vector3(30, 0, -5)).gameObject, Racer<EnemyHealth>("EnemyGreen", new Vector3(40, 0, -5)).gameObject };
         foreach (Component racer in new Component[] { player, enemy })
         {
             GameObject chest = new GameObject("Chest");
@@ -155,8 +156,8 @@ public class DamageTests
             chest.AddComponent<FCMain>();
             chest.AddComponent<Animator>();
             var active = chest.AddComponent<ChestActive>();
-            active.players = new[] { player.gameObject };
-            active.enemies = new[] { enemy.gameObject };
+            active.players = new[] { player.gameObject, others[0] };
+            active.enemies = new[] { enemy.gameObject, others[1] };
             Engine.Frame();
             racer.transform.position = chest.transform.position;
             Engine.Frame();

@@ -30,6 +30,7 @@ public class MenuTests
         menu.level_1_1_Stars = 2;
         menu.level_1_2_Stars = 1;
         menu.level_2_2_Stars = 3;
+        menu.level_2_3_Stars = 2;
         menu.level_3_3_Stars = 1;
         for (int n = 0; n <= 3; n++)
         {
@@ -47,6 +48,10 @@ public class MenuTests
         menu.level_3_3_Stars = 0;
         Engine.Frame();
         Assert.False(reward.winningPanelBtn.activeSelf);
+        menu.level_1_2_Stars = 2;
+        menu.level_2_3_Stars = 0;
+        Engine.Frame();
+        Assert.True(menu.level1_3Btn.interactable && menu.lockLevel2.activeSelf && menu.lockLevel3.activeSelf);
     }
 
     [Fact]
@@ -137,14 +142,18 @@ public class MenuTests
 
         Scene.Prefab("Additive").AddComponent<LoadAdditive>().LoadAddOnCLick("Menu");
         Assert.Contains("Loaded scene Menu additively", Engine.Log);
+        Scene.Add<LoadAdditive>("Additive").sceneToLoad = "Level 4";
+        Engine.Run(0.2f);
+        Assert.Single(Engine.Log, "Loaded scene Level 4");
+        Assert.Single(Engine.Log, "Loaded scene loadingScene additively");
 
         Scene.Add<LoadingScreenL>("Loading screen").asyncScene = "Level 3";
         Engine.Run(0.1f);
         Assert.DoesNotContain("Loading", Engine.Log);
         Application.LoadLevelAsync("Loading");
-        Engine.Run(0.1f);
+        Engine.Run(0.2f);
         Assert.Contains("Loading", Engine.Log);
-        Assert.Contains("Loaded scene Level 3", Engine.Log);
+        Assert.Single(Engine.Log, "Loaded scene Level 3");
     }
 
     [Fact]
@@ -181,6 +190,9 @@ public class MenuTests
         Assert.Same(sounds.engineAction, Engine.Snapshot);
         Assert.True(sounds.playerCarSfxAudioS.isPlaying);
         Assert.Same(sounds.engineSfx[0], sounds.playerCarSfxAudioS.clip);
+        sounds.playerCarSfxAudioS.clip = null;
+        Engine.Frame();
+        Assert.Null(sounds.playerCarSfxAudioS.clip);
         body.velocity = Vector3.zero;
         Engine.Run(0.04f);
         Assert.Same(sounds.engineQuiet, Engine.Snapshot);

@@ -109,13 +109,13 @@ public class PowerUpTests
         Assert.Equal(EnemyBlueProperties.PowerUps.Rocket, blue.powerUps);
 
         var forPlayers = Pick<PickUpPowerUpPlayer>(new Vector3(10, 0, 0));
-        forPlayers.players = new[] { player };
+        forPlayers.players = new[] { player, enemy };
         forPlayers.powerUps = PickUpPowerUpPlayer.PowerUps.Nitro;
         Visit(player, forPlayers.transform.position);
         Assert.Equal(ProjectileShooting.PowerObtained.HasBoost, shooting.powerUpObtained);
 
         var forEnemies = Pick<PickUpPowerUpEnemy>(new Vector3(15, 0, 0));
-        forEnemies.enemies = new[] { enemy };
+        forEnemies.enemies = new[] { enemy, player };
         forEnemies.powerUps = PickUpPowerUpEnemy.PowerUps.Trap;
         Visit(enemy, forEnemies.transform.position);
         Assert.Equal(EnemyPowerUpsShooting.PowerObtained.HasTrap, enemyShooting.powerUpObtained);
@@ -125,11 +125,12 @@ public class PowerUpTests
     public void ShootActionFiresWhatIsHeld()
     {
         Engine.Reset();
-        GameObject player = Scene.Kart("Player", "Player", Vector3.zero);
+        GameObject player = Scene.Kart("Player", "Player", new Vector3(0, 0, 30));
         var shooting = Shooter<ProjectileShooting>(player);
         Engine.Frame();
         shooting.powerUpObtained = ProjectileShooting.PowerObtained.HasProjectile;
         shooting.ShootAction();
+        Assert.Contains("PlayClipAtPoint null at " + player.transform.position, Engine.Log);
         Engine.Frame();
         Rigidbody rocket = System.Array.Find(Object.FindObjectsOfType<Rigidbody>(), body => body.name == "Rocket(Clone)");
         Assert.True(rocket.velocity.z > 1);
@@ -167,7 +168,7 @@ public class PowerUpTests
         Assert.Equal(0, Scene.Count("Rocket(Clone)"));
         Input.PressButton("Fire1");
         Engine.Run(0.04f);
-        Assert.True(Scene.Count("Rocket(Clone)") > 0);
+        Assert.Equal(1, Scene.Count("Rocket(Clone)"));
         Assert.False(ant.hasProjectile);
         Assert.True(ant.canPickUp);
 
@@ -180,6 +181,7 @@ public class PowerUpTests
         Engine.Run(0.2f);
         Assert.False(ant.hasBoost);
         Assert.Equal(PlayerPropertiesANT.PlayerState.CarNormal, ant.playerState);
+        Assert.Equal(3, Scene.Count("Fx(Clone)"));
     }
 
     [Fact]
@@ -192,16 +194,21 @@ public class PowerUpTests
         shooting.powerUpObtained = EnemyPowerUpsShooting.PowerObtained.HasProjectile;
         Engine.Run(0.1f);
         Assert.Equal(0, Scene.Count("Rocket(Clone)"));
-        Scene.Box("Target", new Vector3(-5, 0, 0), Vector3.one, false, "Player");
+        GameObject target = Scene.Box("Target", new Vector3(0, 0, 8), Vector3.one, false, "Player");
         Engine.Run(0.04f);
         Assert.Equal(1, Scene.Count("Rocket(Clone)"));
 
         shooting.powerUpObtained = EnemyPowerUpsShooting.PowerObtained.HasTrap;
         Engine.Run(0.1f);
         Assert.Equal(0, Scene.Count("Trap(Clone)"));
-        Scene.Box("Behind", new Vector3(5, 0, 0), Vector3.one, false, "Player");
+        Scene.Box("Behind", new Vector3(0, 0, -5), Vector3.one, false, "Player");
         Engine.Run(0.04f);
         Assert.Equal(1, Scene.Count("Trap(Clone)"));
+        target.transform.position = new Vector3(-5, 0, 0);
+        Engine.Frame();
+        shooting.powerUpObtained = EnemyPowerUpsShooting.PowerObtained.HasProjectile;
+        Engine.Run(0.1f);
+        Assert.Equal(1, Scene.Count("Rocket(Clone)"));
 
         shooting.powerUpObtained = EnemyPowerUpsShooting.PowerObtained.HasBoost;
         Engine.Run(0.1f);
