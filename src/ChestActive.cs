@@ -52,7 +52,7 @@ public class ChestActive : MonoBehaviour {
 			enemyHealth = other.GetComponentInParent<EnemyHealth> ();
 			enemyHealth.AddLives (1);
 			// Turning off the trigger stops a second racer from collecting the same chest.
-			gameObject.GetComponent<SphereCollider> ().enabled = !true;
+			gameObject.GetComponent<SphereCollider> ().enabled = false;
 			// The chest starts sinking after 1 s and is destroyed 2 s later. At 2.5 units per
 			// second it drops 5 units.
 			Invoke ("DessapearAndDestroy", 1);
@@ -62,7 +62,7 @@ public class ChestActive : MonoBehaviour {
 			fcMain.Open ();
 			playerHealth = other.GetComponentInParent<PlayerHealth> ();
 			playerHealth.AddLives (1);
-			gameObject.GetComponent<SphereCollider> ().enabled = !true;
+			gameObject.GetComponent<SphereCollider> ().enabled = false;
 			Invoke ("DessapearAndDestroy", 1);
 		}
 	}

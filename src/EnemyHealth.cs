@@ -60,7 +60,7 @@ public class EnemyHealth : MonoBehaviour {
         {
             
             
-            GameObject cloneDeathFX = Instantiate(deathFX, transform.position, Quaternion.identity) as GameObject;
+            GameObject cloneDeathFX = Instantiate(deathFX, transform.position, Quaternion.identity);
             Destroy(cloneDeathFX, 1.5f);
 
         }
@@ -74,7 +74,7 @@ public class EnemyHealth : MonoBehaviour {
 
     public void  GoToSpawnPoint()
     {
-        GameObject cloneSpawnFX = Instantiate(spawnFX, afterDeathSpawnPoint.transform.position, afterDeathSpawnPoint.transform.rotation) as GameObject;
+        GameObject cloneSpawnFX = Instantiate(spawnFX, afterDeathSpawnPoint.transform.position, afterDeathSpawnPoint.transform.rotation);
         gameObject.transform.position = afterDeathSpawnPoint.transform.position;
         aiKartController.currentWaypoint = 2;
 
@@ -99,7 +99,7 @@ public class EnemyHealth : MonoBehaviour {
     {
         yield return new WaitForSeconds(1);
         {
-            GameObject cloneDeathFX = Instantiate(deathFX, transform.position, Quaternion.identity) as GameObject;
+            Instantiate(deathFX, transform.position, Quaternion.identity);
 
 
         }

@@ -87,11 +87,11 @@ public class EnemyPowerUpsShooting : MonoBehaviour {
 
      
         //PowerUp
-            clonedFXButton = Instantiate(projectileFX, projectileSocket.transform.position, projectileSocket.transform.rotation) as GameObject;
+            clonedFXButton = Instantiate(projectileFX, projectileSocket.transform.position, projectileSocket.transform.rotation);
             // The FX is parented to the socket so it follows the kart; the projectile is not
             // parented and moves on its own.
             clonedFXButton.transform.parent = projectileSocket.transform;
-            clonePowerUp = Instantiate(projectile, projectileSocket.transform.position, projectileSocket.transform.rotation) as GameObject;
+            clonePowerUp = Instantiate(projectile, projectileSocket.transform.position, projectileSocket.transform.rotation);
             clonePowerUp.GetComponent<Rigidbody>().AddForce(ProjectileSpeedForce);
         //SFx
             AudioSource.PlayClipAtPoint(projectileFXSound, transform.position);
@@ -103,13 +103,12 @@ public class EnemyPowerUpsShooting : MonoBehaviour {
         {
 
             GameObject clonedFXButtonTrap;
-            GameObject clonePowerUpTrap;
 
 
             //PowerUp
-            clonedFXButtonTrap = Instantiate(trapFX, trapSocket.transform.position, trapSocket.transform.rotation) as GameObject;
+            clonedFXButtonTrap = Instantiate(trapFX, trapSocket.transform.position, trapSocket.transform.rotation);
             clonedFXButtonTrap.transform.parent = trapSocket.transform;
-            clonePowerUpTrap = Instantiate(trap, trapSocket.transform.position, trapSocket.transform.rotation) as GameObject;
+            Instantiate(trap, trapSocket.transform.position, trapSocket.transform.rotation);
             //SFx
             AudioSource.PlayClipAtPoint(trapFXSound, transform.position);
 
@@ -124,7 +123,7 @@ public class EnemyPowerUpsShooting : MonoBehaviour {
 
             // Raised by boostFX_YOffSet and keeps the prefab's rotation. Example: a socket at y
             // 1.0 with offset 0.5 spawns at y 1.5.
-            GameObject cloneboostFX = Instantiate(boostFX, new Vector3(boostSocket.transform.position.x, boostSocket.transform.position.y + boostFX_YOffSet, boostSocket.transform.position.z), boostFX.transform.rotation) as GameObject;
+            GameObject cloneboostFX = Instantiate(boostFX, new Vector3(boostSocket.transform.position.x, boostSocket.transform.position.y + boostFX_YOffSet, boostSocket.transform.position.z), boostFX.transform.rotation);
             cloneboostFX.transform.parent = boostSocket;
             //SFx
             AudioSource.PlayClipAtPoint(boostFXSound, transform.position);

@@ -50,7 +50,7 @@ public class PickUpObjPlayer : PickupItemBase
 
             Debug.Log(other.gameObject.transform.parent.name);
 
-            ProjectileShooting projectileShooting = (other.gameObject.transform.parent).GetComponent<ProjectileShooting>();
+            ProjectileShooting projectileShooting = other.gameObject.transform.parent.GetComponent<ProjectileShooting>();
 
             // Overwrites any power-up already held; NoPowerUps leaves it unchanged. The pick-up
             // itself stays in the scene.

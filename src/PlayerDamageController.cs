@@ -56,7 +56,7 @@ public class PlayerDamageController : MonoBehaviour
             var explosionPosition = new Vector3(this.gameObject.transform.position.x,
                 this.gameObject.transform.position.y + explosionYPosRecol, this.gameObject.transform.position.z);
 
-            var explosionObj = Instantiate(explosion[i], explosionPosition, this.gameObject.transform.rotation);
+            Instantiate(explosion[i], explosionPosition, this.gameObject.transform.rotation);
             // The sound plays at the fixed world point (5, 1, 2), not at the kart.
             AudioSource.PlayClipAtPoint(explosionFXSound, new Vector3(5, 1, 2));
         }

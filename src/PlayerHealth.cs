@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class PlayerHealth : MonoBehaviour
@@ -63,8 +62,8 @@ public class PlayerHealth : MonoBehaviour
 		// Called directly, Explosion skips the effect but still resets lives and respawns.
 		if (explosion)
 		{
-			GameObject obj = UnityEngine.Object.Instantiate(deathFX, base.transform.position, Quaternion.identity);
-			UnityEngine.Object.Destroy(obj, 1.5f);
+			GameObject obj = Instantiate(deathFX, transform.position, Quaternion.identity);
+			Destroy(obj, 1.5f);
 		}
 		health = initialHealth;
 		explosion = false;
@@ -73,13 +72,13 @@ public class PlayerHealth : MonoBehaviour
 
 	public void GoToSpawnPoint()
 	{
-		GameObject obj = UnityEngine.Object.Instantiate(spawnFX, afterDeathSpawnPoint.transform.position, afterDeathSpawnPoint.transform.rotation);
-		base.gameObject.transform.position = afterDeathSpawnPoint.transform.position;
-		base.gameObject.transform.rotation = afterDeathSpawnPoint.transform.rotation;
+		GameObject obj = Instantiate(spawnFX, afterDeathSpawnPoint.transform.position, afterDeathSpawnPoint.transform.rotation);
+		gameObject.transform.position = afterDeathSpawnPoint.transform.position;
+		gameObject.transform.rotation = afterDeathSpawnPoint.transform.rotation;
 		// The text appears at 0.5 s and hides at 2 s, so it stays up for 1.5 s.
 		Invoke("ActivateLooseLapText", 0.5f);
 		Invoke("DeactivateLooseLapText", 2f);
-		UnityEngine.Object.Destroy(obj, 2f);
+		Destroy(obj, 2f);
 	}
 
 	private void ActivateLooseLapText()

@@ -59,7 +59,7 @@ public class ProjectileShooting : MonoBehaviour
     /// </summary>
     public void ShootAction()
     {
-        if (powerUpObtained == (PowerObtained.HasProjectile))
+        if (powerUpObtained == PowerObtained.HasProjectile)
         {
 
             GameObject projectileClone;
@@ -84,23 +84,21 @@ public class ProjectileShooting : MonoBehaviour
 
         }
         else
-        if (powerUpObtained == (PowerObtained.HasTrap))
+        if (powerUpObtained == PowerObtained.HasTrap)
         {
-            GameObject plasmaClone;
-
             var muzzleTrap = Instantiate(trapFX, trapSocket.transform.position,
             trapSocket.transform.rotation);
             muzzleTrap.transform.parent = trapSocket;
 
             // The trap is dropped at the socket with no added force.
-            plasmaClone = Instantiate(trap, trapSocket.transform.position,
+            Instantiate(trap, trapSocket.transform.position,
             trapSocket.transform.rotation);
             AudioSource.PlayClipAtPoint(trapFXSound, transform.position);
 
             powerUpObtained = PowerObtained.NoPowerUps;
         }
         else
-        if (powerUpObtained == (PowerObtained.HasBoost))
+        if (powerUpObtained == PowerObtained.HasBoost)
         {
             // A boost is only used above 10 mph; slower, it stays held for a later call.
             if (kartController.currentMPH > 10)

@@ -36,7 +36,7 @@ public class SpinEffect : MonoBehaviour
         {
             // Reads transform.parent, so this object needs a parent in the hierarchy.
             Debug.Log("Spin!!" + gameObject.transform.parent.name);
-            GameObject spin = (GameObject)Instantiate(spinFxGO, other.gameObject.transform.position, other.transform.rotation);
+            Instantiate(spinFxGO, other.gameObject.transform.position, other.transform.rotation);
         }
 
 
