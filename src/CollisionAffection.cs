@@ -113,8 +113,7 @@ public class CollisionAffection : MonoBehaviour
     /// </summary>
     void IntantiateCollisionFx(GameObject collisionFx_GO)
     {
-        GameObject clone = collisionFx_GO;
-        Instantiate(clone, new Vector3(this.transform.position.x,
+        Instantiate(collisionFx_GO, new Vector3(this.transform.position.x,
             this.transform.position.y + yOffSetOfFX, this.transform.position.z), Quaternion.identity);
     }
     #endregion

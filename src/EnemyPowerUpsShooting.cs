@@ -78,7 +78,7 @@ public class EnemyPowerUpsShooting : MonoBehaviour {
         if (powerUpObtained == PowerObtained.HasProjectile)
         {
 
-        GameObject clonedFXButton;
+        GameObject clonedFX;
         GameObject clonePowerUp;
         // Applied once through AddForce in the default force mode, along the kart's forward axis
         // scaled by projectileSpeed.
@@ -87,10 +87,10 @@ public class EnemyPowerUpsShooting : MonoBehaviour {
 
      
         //PowerUp
-            clonedFXButton = Instantiate(projectileFX, projectileSocket.transform.position, projectileSocket.transform.rotation);
+            clonedFX = Instantiate(projectileFX, projectileSocket.transform.position, projectileSocket.transform.rotation);
             // The FX is parented to the socket so it follows the kart; the projectile is not
             // parented and moves on its own.
-            clonedFXButton.transform.parent = projectileSocket.transform;
+            clonedFX.transform.parent = projectileSocket.transform;
             clonePowerUp = Instantiate(projectile, projectileSocket.transform.position, projectileSocket.transform.rotation);
             clonePowerUp.GetComponent<Rigidbody>().AddForce(ProjectileSpeedForce);
         //SFx
@@ -102,12 +102,12 @@ public class EnemyPowerUpsShooting : MonoBehaviour {
        else  if (powerUpObtained == PowerObtained.HasTrap)
         {
 
-            GameObject clonedFXButtonTrap;
+            GameObject clonedFXTrap;
 
 
             //PowerUp
-            clonedFXButtonTrap = Instantiate(trapFX, trapSocket.transform.position, trapSocket.transform.rotation);
-            clonedFXButtonTrap.transform.parent = trapSocket.transform;
+            clonedFXTrap = Instantiate(trapFX, trapSocket.transform.position, trapSocket.transform.rotation);
+            clonedFXTrap.transform.parent = trapSocket.transform;
             Instantiate(trap, trapSocket.transform.position, trapSocket.transform.rotation);
             //SFx
             AudioSource.PlayClipAtPoint(trapFXSound, transform.position);

@@ -62,8 +62,8 @@ public class PlayerHealth : MonoBehaviour
 		// Called directly, Explosion skips the effect but still resets lives and respawns.
 		if (explosion)
 		{
-			GameObject obj = Instantiate(deathFX, transform.position, Quaternion.identity);
-			Destroy(obj, 1.5f);
+			GameObject cloneDeathFX = Instantiate(deathFX, transform.position, Quaternion.identity);
+			Destroy(cloneDeathFX, 1.5f);
 		}
 		health = initialHealth;
 		explosion = false;
@@ -72,13 +72,13 @@ public class PlayerHealth : MonoBehaviour
 
 	public void GoToSpawnPoint()
 	{
-		GameObject obj = Instantiate(spawnFX, afterDeathSpawnPoint.transform.position, afterDeathSpawnPoint.transform.rotation);
+		GameObject cloneSpawnFX = Instantiate(spawnFX, afterDeathSpawnPoint.transform.position, afterDeathSpawnPoint.transform.rotation);
 		gameObject.transform.position = afterDeathSpawnPoint.transform.position;
 		gameObject.transform.rotation = afterDeathSpawnPoint.transform.rotation;
 		// The text appears at 0.5 s and hides at 2 s, so it stays up for 1.5 s.
 		Invoke("ActivateLooseLapText", 0.5f);
 		Invoke("DeactivateLooseLapText", 2f);
-		Destroy(obj, 2f);
+		Destroy(cloneSpawnFX, 2f);
 	}
 
 	private void ActivateLooseLapText()

@@ -55,8 +55,6 @@ public class PlayerPropertiesANT : MonoBehaviour
         // at most one of them.
         if (hasProjectile)
         {
-            var newProjectile = projectile;
-
             GameObject projectileClone;
             GameObject chargeCloneFX;
             // Force runs along the kart's forward axis and scales with projectileSpeed, 100 by
@@ -71,7 +69,7 @@ public class PlayerPropertiesANT : MonoBehaviour
                 chargeCloneFX.transform.parent = projectileSocket;
 
                 //spawn projectile
-                projectileClone = Instantiate(newProjectile, projectileSocket.transform.position, projectileSocket.transform.rotation);
+                projectileClone = Instantiate(projectile, projectileSocket.transform.position, projectileSocket.transform.rotation);
 
                 //running forward
                 projectileClone.GetComponent<Rigidbody>().AddForce(projectileForce);
@@ -84,17 +82,15 @@ public class PlayerPropertiesANT : MonoBehaviour
 
         if (hasTrap)
         {
-            var newPlasma = trap;
-
-            GameObject plasmaClone;
+            GameObject trapClone;
             // The trap force is a unit vector along the forward axis, far weaker than the
             // projectile's.
             Vector3 trapForce = transform.forward;
             if (Input.GetButtonDown("Fire1"))
             {
-                plasmaClone = Instantiate(newPlasma, trapSocket.transform.position,
+                trapClone = Instantiate(trap, trapSocket.transform.position,
                transform.rotation);
-                plasmaClone.GetComponent<Rigidbody>().AddForce(trapForce);
+                trapClone.GetComponent<Rigidbody>().AddForce(trapForce);
                 AudioSource.PlayClipAtPoint(trapFXSound, transform.position);
                 playerState = PlayerState.CarNormal;
                 changeState = true;
@@ -102,9 +98,9 @@ public class PlayerPropertiesANT : MonoBehaviour
 
             if (Input.GetButtonUp("Fire1"))
             {
-                plasmaClone = Instantiate(newPlasma, trapSocket.transform.position,
+                trapClone = Instantiate(trap, trapSocket.transform.position,
                transform.rotation);
-                plasmaClone.GetComponent<Rigidbody>().AddForce(trapForce);
+                trapClone.GetComponent<Rigidbody>().AddForce(trapForce);
                 AudioSource.PlayClipAtPoint(trapFXSound, transform.position);
                 playerState = PlayerState.CarNormal;
                 changeState = true;
@@ -113,12 +109,11 @@ public class PlayerPropertiesANT : MonoBehaviour
 
         if (hasBoost)
         {
-            var prefabBoost = boost;
             GameObject prefabBoostClone;
 
             if (Input.GetButtonDown("Fire1"))
             {
-                prefabBoostClone = Instantiate(prefabBoost, boostSocket.transform.position,
+                prefabBoostClone = Instantiate(boost, boostSocket.transform.position,
                 transform.rotation);
 
                 prefabBoostClone.transform.parent = boostSocket;
