@@ -5,18 +5,9 @@ using UnityEngine.UI;
 
 public class DamageController : MonoBehaviour
 {
-    public DamageController()
-    {
-
-    }
 }
 public class LooseLiveUIEvent : MonoBehaviour
 {
-    public LooseLiveUIEvent()
-    {
-
-    }
-
     // Start is called before the first frame update
     void Start()
     {
