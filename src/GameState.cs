@@ -98,9 +98,9 @@ public class GameState : MonoBehaviour {
             // "01:15:45".
             int minutes = (int)t / 60;
             int seconds = (int)t % 60;
-            int milliseconds = (int)(t * 100.0f) % 100;
+            int hundredths = (int)(t * 100.0f) % 100;
 
-            racingTime = string.Format("{0:00}:{1:00}:{2:00}", minutes, seconds, milliseconds);
+            racingTime = string.Format("{0:00}:{1:00}:{2:00}", minutes, seconds, hundredths);
 
             guiTimeExport = t;
 

@@ -86,9 +86,9 @@ public class TrapPowerUp : MonoBehaviour
     /// </summary>
     void OnDestroy()
     {
-        GameObject gO = Instantiate(
+        GameObject cloneDestructionEffect = Instantiate(
             destrucctionEffect, transform.position, Quaternion.identity);
 
-        Destroy(gO, 2.0f);
+        Destroy(cloneDestructionEffect, 2.0f);
     }
 }
